@@ -115,6 +115,10 @@ public class ControlPlayer : MonoBehaviour {
             Player1.SetActive(false);
             PlayerHoa.SetActive(true);
         }
+        if (PlayerPrefs.HasKey("mang") == false) {
+            PlayerPrefs.SetFloat("mang", Mang);
+            PlayerPrefs.Save();
+        }
         Somang.text = PlayerPrefs.GetFloat("mang").ToString();
         
         Time.timeScale = 1;
@@ -499,6 +503,7 @@ public class ControlPlayer : MonoBehaviour {
         if (other.gameObject.tag == "eamcoin") {
             ScoreShow.instance.MoveScore(0);
             ManagerInt.instance.Gold++;
+            ManagerInt.instance.DelayGoldand();
             Quanlyamthanh.instance.AnCoin.Play();
             Destroy(other.gameObject);
         }

@@ -16,6 +16,7 @@ public static class Program
         Host.Reset("playerprefs.txt");
         Host.android = args.Contains("android");
         Level.Build();
+        Host.Frame();
         string line;
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
         {
@@ -27,7 +28,7 @@ public static class Program
                     Console.WriteLine("unknown command: " + line);
                 }
             }
-            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+            catch (Exception e)
             {
                 Console.WriteLine("not understood: " + line + " (" + e.Message + ")");
             }
@@ -112,12 +113,10 @@ public static class Program
 
     static void Show(GameObject o)
     {
-        Rigidbody2D body = o.GetComponent<Rigidbody2D>();
-        Console.WriteLine(o.name + " at " + o.transform.position + (body == null ? "" : " velocity " + (Vector3)body.velocity) + (o.activeInHierarchy ? " active" : " inactive")
-            + string.Concat(o.GetComponents<Collider2D>().Select(c => " " + c.GetType().Name + (!c.enabled ? " off" : c.isTrigger ? " trigger" : " solid"))));
-        foreach (MonoBehaviour s in o.GetComponents<MonoBehaviour>())
+        Console.WriteLine(o.name + " at " + o.transform.position + (o.activeInHierarchy ? " active" : " inactive"));
+        foreach (Component c in o.GetComponents<Component>())
         {
-            Console.WriteLine("  " + s.GetType().Name + ": " + string.Join(" ", s.GetType().GetFields().Select(f => f.Name + "=" + Value(f.GetValue(s)))));
+            Console.WriteLine("  " + c.GetType().Name + ": " + string.Join(" ", c.GetType().GetFields().Where(f => f.DeclaringType != typeof(Component)).Select(f => f.Name + "=" + Value(f.GetValue(c)))));
         }
     }
 

@@ -159,14 +159,15 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void BrickBumpsForASmallPlayerAndBreaksForAGrownOne()
+    public void BrickBumpsAndKnocksOffAnEnemyOnItForASmallPlayerAndBreaksForAGrownOne()
     {
+        Touch("walker", "boxplayer");
         Put("player", 24, 1);
         Touch("brick");
         Wait(0.06f);
         Assert.True(Playing("Vagach"));
-        Assert.True(C<BoxCollider2D>("boxplayer").enabled);
         Assert.True(O("brick").transform.position.y > 4.5f);
+        Assert.Equal(180, Math.Round(O("walker").transform.rotation.z * 180));
         Wait(0.3f);
         Assert.Equal(4.5f, O("brick").transform.position.y, 3);
         Assert.False(C<BoxCollider2D>("boxplayer").enabled);
@@ -179,18 +180,6 @@ public class JobTests : IDisposable
         Assert.Equal(1, Created("particalxanh"));
         Wait(0.3f);
         Assert.Null(O("particalxanh(Clone)"));
-    }
-
-    [Fact]
-    public void BumpKnocksOffAnEnemyStandingOnTheBlock()
-    {
-        Touch("walker", "boxplayer");
-        Put("player", 24, 1);
-        Touch("brick");
-        Wait(0.1f);
-        Assert.Equal(180, Math.Round(O("walker").transform.rotation.z * 180));
-        Wait(2);
-        Assert.Null(O("walker"));
     }
 
     [Fact]

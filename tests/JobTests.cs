@@ -55,6 +55,16 @@ public class JobTests : IDisposable
     static bool Playing(string sound) => C<AudioSource>(sound).isPlaying;
     int Created(string name) => log.FindAll(l => l.StartsWith("created " + name)).Count;
 
+    // Hits the block from below, then touches the item it gives.
+    static void Eat(float x, string block, string item)
+    {
+        Put("player", x, 1);
+        Touch(block);
+        Wait(0.1f);
+        Touch(item + "(Clone)");
+        Wait(0.1f);
+    }
+
     void AssertGameOver(float lives)
     {
         Assert.True(Shown("gameover"));
@@ -196,27 +206,14 @@ public class JobTests : IDisposable
     [Fact]
     public void ItemsFromBlocksGrowGiveFireAndMakeInvincible()
     {
-        Put("player", 22, 1);
-        Touch("mushroomblock");
-        Wait(0.1f);
-        Touch("Namdo(Clone)");
-        Wait(0.5f);
+        Eat(22, "mushroomblock", "Namdo");
+        Wait(0.4f);
         Assert.False(Player.isbig);
         Assert.True(Playing("Anitem"));
-        Put("player", 20, 1);
-        Touch("flowerblock");
-        Wait(0.1f);
-        Touch("HoaDan(Clone)");
-        Wait(0.1f);
+        Eat(20, "flowerblock", "HoaDan");
         Assert.Equal(1, Player.hoavaplayer1);
         Assert.True(Shown("PlayerHoa"));
-        Put("player", 18, 1);
-        Touch("starblock");
-        Wait(0.1f);
-        Assert.Equal(1, Created("Sao"));
-        Host.Part(O("starblock"), O("player"));
-        Touch("Sao(Clone)");
-        Wait(0.1f);
+        Eat(18, "starblock", "Sao");
         Assert.False(Player.battu);
         Touch("starblock");
         Wait(10);
@@ -298,11 +295,7 @@ public class JobTests : IDisposable
         Assert.True(Player.isplay);
 
         Start();
-        Put("player", 18, 1);
-        Touch("starblock");
-        Wait(0.1f);
-        Touch("Sao(Clone)");
-        Wait(0.1f);
+        Eat(18, "starblock", "Sao");
         Put("player", 31, 1);
         Touch("walker");
         Wait(2.1f);

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -53,7 +54,7 @@ public class ControlPlayer : MonoBehaviour {
     bool iscamera;
 
     public bool isbig;
-    private int count;
+    private Dictionary<GameObject, int> count = new Dictionary<GameObject, int>();
     public bool dichuyen;
 
     bool ischecksmail;
@@ -399,6 +400,9 @@ public class ControlPlayer : MonoBehaviour {
             if (other.gameObject.tag == "thoat") {
                 isthoat = false;
             }
+            if (other.gameObject.tag == "enterwin") {
+                iswinxuongham = false;
+            }
         }
     }
     IEnumerator DelayXuongWin() {
@@ -741,9 +745,9 @@ public class ControlPlayer : MonoBehaviour {
                             ManagerInt.instance.DelayScoreand();
                             ManagerInt.instance.DelayGoldand();
                             Instantiate(coin, new Vector3(coll.gameObject.transform.position.x, coll.gameObject.transform.position.y + 0.5f, coll.gameObject.transform.position.z), Quaternion.identity);
-                            count++;
+                            count[coll.gameObject] = count.GetValueOrDefault(coll.gameObject) + 1;
                         }
-                        if (count >= 5) {
+                        if (count.GetValueOrDefault(coll.gameObject) >= 5) {
                             coll.transform.GetChild(0).gameObject.SetActive(false);
                         }
                     }

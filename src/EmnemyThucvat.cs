@@ -39,7 +39,7 @@ public class EmnemyThucvat : MonoBehaviour
             gameObject.GetComponent<SpriteRenderer>().color = a;
             GetComponent<BoxCollider2D>().enabled = false;            
         }
-        if (other.gameObject.tag == "player")
+        if (other.gameObject.tag == "player" && isnotdie)
         {
             if (other.gameObject.GetComponent<ControlPlayer>().isbig)
             {

@@ -82,7 +82,14 @@ public class PlusEmnemy1 : MonoBehaviour
         {
             if (coll.gameObject.GetComponent<PlusOcsen>().isocsenphahuy)
             {
-                gameObject.GetComponent<MoveEmnemy1>().Stopmove();
+                if (gameObject.tag == "os")
+                {
+                    gameObject.GetComponent<MoveEmnemy1>().Stopmove();
+                }
+                else
+                {
+                    gameObject.GetComponent<Emnemy2boxcheck>().Stopmove();
+                }
                 gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(2, 4);
                 transform.rotation = Quaternion.Euler(0, 0, 180);
                 gameObject.GetComponent<CircleCollider2D>().enabled = false;

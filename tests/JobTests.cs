@@ -166,6 +166,12 @@ public class JobTests : IDisposable
             Assert.Equal(i, ManagerInt.instance.Gold);
         }
         Assert.False(Shown("manycoins-item"));
+        GameObject second = UnityEngine.Object.Instantiate(O("manycoins"), new Vector3(16, 4.5f, 0), Quaternion.identity);
+        second.transform.GetChild(0).gameObject.SetActive(true);
+        Host.Touch(second, O("player"));
+        Wait(0.1f);
+        Assert.Equal(6, ManagerInt.instance.Gold);
+        Assert.True(second.transform.GetChild(0).gameObject.activeSelf);
     }
 
     [Fact]
@@ -441,6 +447,15 @@ public class JobTests : IDisposable
         Wait(2);
         Assert.Equal(new Vector3(10, 1, 0), Player.transform.position);
         Assert.Equal(new Vector3(11, 2.7f, 0), O("camera").transform.position);
+        Put("player", 70, 1);
+        Touch("winpipe");
+        Wait(0.1f);
+        Host.Part(O("winpipe"), O("player"));
+        Put("player", 20, 1);
+        Wait(0.1f);
+        Player.TouchXuongHam();
+        Wait(3.3f);
+        Assert.Equal(20, Player.transform.position.x, 3);
     }
 
     [Fact]

@@ -50,6 +50,7 @@ public class JobTests : IDisposable
     static Vector2 Velocity(string name) => C<Rigidbody2D>(name).velocity;
     static void Wait(float seconds) => Host.Run(seconds);
     static void Touch(string a, string b = "player") => Host.Touch(O(a), O(b));
+    static void Part(string a, string b = "player") => Host.Part(O(a), O(b));
     static void Put(string name, float x, float y) => O(name).transform.position = new Vector3(x, y, 0);
     static bool Shown(string name) => O(name).activeSelf;
     static bool Playing(string sound) => C<AudioSource>(sound).isPlaying;
@@ -145,7 +146,7 @@ public class JobTests : IDisposable
         Assert.True(Playing("AnCoin"));
         Assert.Equal(1, Created("coin"));
         Assert.False(Shown("coinblock-item"));
-        Host.Part(O("coinblock"), O("player"));
+        Part("coinblock");
         Wait(0.1f);
         Touch("coinblock");
         Wait(0.1f);
@@ -161,7 +162,7 @@ public class JobTests : IDisposable
             Assert.True(Shown("manycoins-item"));
             Touch("manycoins");
             Wait(0.1f);
-            Host.Part(O("manycoins"), O("player"));
+            Part("manycoins");
             Wait(0.1f);
             Assert.Equal(i, ManagerInt.instance.Gold);
         }
@@ -450,7 +451,7 @@ public class JobTests : IDisposable
         Put("player", 70, 1);
         Touch("winpipe");
         Wait(0.1f);
-        Host.Part(O("winpipe"), O("player"));
+        Part("winpipe");
         Put("player", 20, 1);
         Wait(0.1f);
         Player.TouchXuongHam();
@@ -463,7 +464,7 @@ public class JobTests : IDisposable
     {
         Touch("pit");
         Wait(0.1f);
-        Host.Part(O("pit"), O("player"));
+        Part("pit");
         Wait(0.1f);
         Touch("pit");
         Wait(0.1f);
@@ -602,7 +603,7 @@ public class JobTests : IDisposable
         Touch("wall");
         Wait(0.04f);
         Assert.False(C<BoxCollider2D>("wall").isTrigger);
-        Host.Part(O("wall"), O("player"));
+        Part("wall");
         Wait(0.04f);
         Assert.True(C<BoxCollider2D>("wall").isTrigger);
     }

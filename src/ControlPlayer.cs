@@ -521,7 +521,7 @@ public class ControlPlayer : MonoBehaviour {
             MenuGamanager.instance.WinGame();
         }
         if (other.gameObject.tag == "laco") {
-            PlayerPrefs.SetFloat("diemlv1", (float)ManagerInt.instance.Gold);
+            PlayerPrefs.SetFloat("diemlv1", ManagerInt.instance.Gold);
             PlayerPrefs.Save();
             if (Soman.instance.soman == 0) {
                 PlayerPrefs.SetFloat("khoaman", 1);
@@ -789,8 +789,7 @@ public class ControlPlayer : MonoBehaviour {
                         else {
                             Quanlyamthanh.instance.Phagach.Play();
                             Destroy(coll.gameObject);
-                            GameObject a = Instantiate(particalgach, new Vector3(coll.gameObject.transform.position.x + 0.7f, coll.gameObject.transform.position.y, coll.gameObject.transform.position.z), Quaternion.identity) as GameObject;
-                            Destroy(a, 0.3f);
+                            Destroy(Instantiate(particalgach, new Vector3(coll.gameObject.transform.position.x + 0.7f, coll.gameObject.transform.position.y, coll.gameObject.transform.position.z), Quaternion.identity), 0.3f);
                         }
 
                     }
@@ -815,8 +814,7 @@ public class ControlPlayer : MonoBehaviour {
                         else {
                             Quanlyamthanh.instance.Phagach.Play();
                             Destroy(coll.gameObject);
-                            GameObject a = Instantiate(particalxanh, new Vector3(coll.gameObject.transform.position.x + 1.3f, coll.gameObject.transform.position.y + 0.5f, coll.gameObject.transform.position.z), Quaternion.identity) as GameObject;
-                            Destroy(a, 0.3f);
+                            Destroy(Instantiate(particalxanh, new Vector3(coll.gameObject.transform.position.x + 1.3f, coll.gameObject.transform.position.y + 0.5f, coll.gameObject.transform.position.z), Quaternion.identity), 0.3f);
                         }
 
                     }

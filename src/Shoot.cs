@@ -39,7 +39,7 @@ public class Shoot : MonoBehaviour
                 // Starting the cooldown here clears canShoot at once, so with cooldown 0.5 any tap
                 // within the next half second is ignored.
                 StartCoroutine("CanShoot");
-                GameObject FireBall = Instantiate(projectile, Point.position, Quaternion.identity) as GameObject;
+                GameObject FireBall = Instantiate(projectile, Point.position, Quaternion.identity);
                 // The quaternion's y part is 0 when the shooter is not turned about Y; a 180
                 // degree turn gives 1, so the shot goes left with velocity.x negated.
                 if (transform.rotation.y == 0)

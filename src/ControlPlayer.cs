@@ -279,7 +279,7 @@ public class ControlPlayer : MonoBehaviour {
         }
     
         if (dichuyen == true) {
-            transform.Translate(2* Time.deltaTime, 0, 0);
+            transform.Translate(speedwin * Time.deltaTime, 0, 0);
             transform.GetChild(hoavaplayer1).gameObject.GetComponent<Animator>().SetBool("isrun", true);
         }
 

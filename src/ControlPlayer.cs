@@ -194,7 +194,7 @@ public class ControlPlayer : MonoBehaviour {
         if (ismove == true) {
             if (transform.position.x > xdetal) {
                 xdetal = transform.position.x;
-                camera.transform.position = new Vector3(transform.GetChild(hoavaplayer1).gameObject.transform.position.x, camera.transform.position.y, camera.transform.position.z);
+                camera.transform.position = new Vector3(transform.GetChild(hoavaplayer1).position.x, camera.transform.position.y, camera.transform.position.z);
                 Groud.ismovegroud = true;
             }
             else {
@@ -206,7 +206,7 @@ public class ControlPlayer : MonoBehaviour {
     }
    
     void LateUpdate() {
-        if (transform.GetChild(hoavaplayer1).gameObject.transform.position.x > camera.transform.position.x) {
+        if (transform.GetChild(hoavaplayer1).position.x > camera.transform.position.x) {
             iscamera = true;
         }
         if (iscamera == true) {
@@ -366,7 +366,7 @@ public class ControlPlayer : MonoBehaviour {
         Color mau = transform.GetChild(hoavaplayer1).gameObject.GetComponent<SpriteRenderer>().color;
 
 
-        for (int i = 0; i < 10 * 1; i++) {
+        for (int i = 0; i < 10; i++) {
             mau.a -= 0.1f;
             transform.GetChild(hoavaplayer1).gameObject.GetComponent<SpriteRenderer>().color = mau;
             yield return new WaitForSeconds(0.1f);
@@ -591,18 +591,18 @@ public class ControlPlayer : MonoBehaviour {
     }
     IEnumerator DelayTohoanho(GameObject obj) {
         isnotdie = false;
-        obj.gameObject.GetComponent<BoxCollider2D>().isTrigger =true; 
-        gameObject.GetComponent<ControlPlayer>().Smaill();
-        Color nhapnhay = transform.GetChild(intance.hoavaplayer1).gameObject.GetComponent<SpriteRenderer>().color;
+        obj.GetComponent<BoxCollider2D>().isTrigger =true; 
+        Smaill();
+        Color nhapnhay = transform.GetChild(hoavaplayer1).gameObject.GetComponent<SpriteRenderer>().color;
         nhapnhay.a = 0.4f;
-        transform.GetChild(intance.hoavaplayer1).gameObject.GetComponent<SpriteRenderer>().color = nhapnhay;  
+        transform.GetChild(hoavaplayer1).gameObject.GetComponent<SpriteRenderer>().color = nhapnhay;  
         yield return new WaitForSeconds(0.1f);
         nhapnhay.a = 0.5f;
-        transform.GetChild(intance.hoavaplayer1).gameObject.GetComponent<SpriteRenderer>().color = nhapnhay;
+        transform.GetChild(hoavaplayer1).gameObject.GetComponent<SpriteRenderer>().color = nhapnhay;
         yield return new WaitForSeconds(0.1f);
-        obj.gameObject.GetComponent<BoxCollider2D>().isTrigger = false;
+        obj.GetComponent<BoxCollider2D>().isTrigger = false;
         nhapnhay.a = 1f;
-        transform.GetChild(intance.hoavaplayer1).gameObject.GetComponent<SpriteRenderer>().color = nhapnhay;
+        transform.GetChild(hoavaplayer1).gameObject.GetComponent<SpriteRenderer>().color = nhapnhay;
         isnotdie = true;
     }
     public void Chuyenlaiplayer1() {
@@ -627,8 +627,8 @@ public class ControlPlayer : MonoBehaviour {
                     Quanlyamthanh.instance.mfxbackgroud.Stop();
                     Quanlyamthanh.instance.PlayerGameover.Play();
                     MenuGamanager.instance.GameOver();
-                    gameObject.GetComponent<ControlPlayer>().ismove = false;
-                    gameObject.GetComponent<ControlPlayer>().isplay = false;
+                    ismove = false;
+                    isplay = false;
 
                     if (transform.rotation.y == 0) {
                         gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(-2, 8);
@@ -843,7 +843,7 @@ public class ControlPlayer : MonoBehaviour {
         }
     }
     IEnumerator MoveGach(GameObject other) {
-        if (other.gameObject.tag == "annamdo") {
+        if (other.tag == "annamdo") {
             yield return null;
         }
 
@@ -895,7 +895,7 @@ public class ControlPlayer : MonoBehaviour {
     }
     IEnumerator ChangerMybodySmall() {
         if (isbig == false) {
-            for (int i = 0; i < 1 * 6; i++) {
+            for (int i = 0; i < 6; i++) {
                 yield return new WaitForSeconds(.06f);
                 transform.localScale = new Vector2(transform.localScale.x - 0.05f, transform.localScale.y - 0.05f);
 
@@ -908,8 +908,8 @@ public class ControlPlayer : MonoBehaviour {
         Groud.ismovegroud = false;
         MenuGamanager.instance.GameOver();
         isham = false;
-        gameObject.GetComponent<ControlPlayer>().ismove = false;
-        gameObject.GetComponent<ControlPlayer>().isplay = false;
+        ismove = false;
+        isplay = false;
 
         if (transform.rotation.y == 0) {
             gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(-5, 12);

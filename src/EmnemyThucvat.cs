@@ -77,7 +77,7 @@ public class EmnemyThucvat : MonoBehaviour
     IEnumerator DelayTohoanho(GameObject obj)
     {
         isnotdie = false;
-        obj.gameObject.GetComponent<ControlPlayer>().Smaill();
+        obj.GetComponent<ControlPlayer>().Smaill();
         Color nhapnhay = obj.transform.GetChild(ControlPlayer.intance.hoavaplayer1).gameObject.GetComponent<SpriteRenderer>().color;
         for (int i = 0; i < 3; i++)
         {

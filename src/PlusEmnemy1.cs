@@ -208,7 +208,7 @@ public class PlusEmnemy1 : MonoBehaviour
         isnotdie = false;
         gameObject.GetComponent<Rigidbody2D>().gravityScale = 0;
         gameObject.GetComponent<CircleCollider2D>().isTrigger = true;
-        obj.gameObject.GetComponent<ControlPlayer>().Smaill();
+        obj.GetComponent<ControlPlayer>().Smaill();
         Color nhapnhay = obj.transform.GetChild(ControlPlayer.intance.hoavaplayer1).gameObject.GetComponent<SpriteRenderer>().color;
         for (int i = 0; i < 3; i++)
         {

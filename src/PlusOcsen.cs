@@ -210,7 +210,7 @@ public class PlusOcsen : MonoBehaviour
         isnotdie = false;
         gameObject.GetComponent<Rigidbody2D>().gravityScale = 0;
         gameObject.GetComponent<CircleCollider2D>().isTrigger = true;
-        obj.gameObject.GetComponent<ControlPlayer>().Smaill();
+        obj.GetComponent<ControlPlayer>().Smaill();
         Color nhapnhay = obj.transform.GetChild(ControlPlayer.intance.hoavaplayer1).gameObject.GetComponent<SpriteRenderer>().color;
         nhapnhay.a = 0.4f;
         obj.transform.GetChild(ControlPlayer.intance.hoavaplayer1).gameObject.GetComponent<SpriteRenderer>().color = nhapnhay;

@@ -37,7 +37,7 @@ public class Quanlyamthanh : MonoBehaviour
         instance = this;
         // Overrides any value set in the Inspector with the AudioSource on the first child of the
         // first child.
-        mfxbackgroud = gameObject.transform.GetChild(0).transform.GetChild(0).gameObject.GetComponent<AudioSource>();
+        mfxbackgroud = transform.GetChild(0).GetChild(0).GetComponent<AudioSource>();
         if (!PlayerPrefs.HasKey("sfx"))
         {
             PlayerPrefs.SetFloat("sfx", 1);
@@ -50,7 +50,7 @@ public class Quanlyamthanh : MonoBehaviour
         }
         // The list has to be filled before SetSoundStart, or no effect source would get the saved
         // volume.
-        foreach (Transform ss in transform.GetChild(1).transform)
+        foreach (Transform ss in transform.GetChild(1))
         {
             audi.Add(ss.GetComponent<AudioSource>());
         }

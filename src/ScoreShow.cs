@@ -43,8 +43,8 @@ public class ScoreShow : MonoBehaviour
     {
         // The short delay lets Player move before the popup is placed.
         yield return new WaitForSeconds(0.2f);
-        ScoreText[indexdelay].gameObject.SetActive(true);
-        ScoreText[indexdelay].gameObject.transform.position = new Vector3(Player.position.x, Player.position.y + 2f, Player.position.z);
+        ScoreText[indexdelay].SetActive(true);
+        ScoreText[indexdelay].transform.position = new Vector3(Player.position.x, Player.position.y + 2f, Player.position.z);
         // Popups 2 and 3 rise 25 by 0.01 = 0.25 units over at least 0.75 s; the others rise 0.15
         // units in about 0.15 s, or longer at low frame rates.
         if (indexdelay == 2 || indexdelay == 3)
@@ -52,7 +52,7 @@ public class ScoreShow : MonoBehaviour
             for (int i = 0; i < 25; i++)
             {
                 yield return new WaitForSeconds(0.03f);
-                ScoreText[indexdelay].gameObject.transform.Translate(0f, 0.01f, 0f);
+                ScoreText[indexdelay].transform.Translate(0f, 0.01f, 0f);
             }
         }
         else
@@ -60,11 +60,11 @@ public class ScoreShow : MonoBehaviour
             for (int i = 0; i < 15; i++)
             {
                 yield return new WaitForSeconds(0.01f);
-                ScoreText[indexdelay].gameObject.transform.Translate(0f, 0.01f, 0f);
+                ScoreText[indexdelay].transform.Translate(0f, 0.01f, 0f);
             }
         }
         // If the same index is started twice, the first coroutine to finish hides the popup while
         // the other may still move it.
-        ScoreText[indexdelay].gameObject.SetActive(false);
+        ScoreText[indexdelay].SetActive(false);
     }
 }

@@ -70,7 +70,6 @@ namespace UnityEngine
             Host.roots.Add(this);
         }
 
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return isactive; } }
         public bool active { get { return isactive; } }
         public bool activeInHierarchy { get { return isactive && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }

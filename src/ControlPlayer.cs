@@ -49,8 +49,6 @@ public class ControlPlayer : MonoBehaviour {
 
     float moveVelocity;
 
-    Animator anim;
-
     bool iscamera;
 
     public bool isbig;

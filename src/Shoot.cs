@@ -14,7 +14,6 @@ public class Shoot : MonoBehaviour
     public Vector2 velocity;
     public float cooldown;
     public Transform Point;
-    private int kt;
     public bool canShoot = true;
     // Use this for initialization
     void Start()

@@ -34,9 +34,9 @@ public class EmnemyThucvat : MonoBehaviour
     {
         if (other.gameObject.tag == "bullet")
         {
-            Color a = gameObject.GetComponent<SpriteRenderer>().color;
-            a.a = 0f;
-            gameObject.GetComponent<SpriteRenderer>().color = a;
+            Color mau = gameObject.GetComponent<SpriteRenderer>().color;
+            mau.a = 0f;
+            gameObject.GetComponent<SpriteRenderer>().color = mau;
             GetComponent<BoxCollider2D>().enabled = false;            
         }
         if (other.gameObject.tag == "player" && isnotdie)

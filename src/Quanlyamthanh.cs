@@ -79,20 +79,20 @@ public class Quanlyamthanh : MonoBehaviour
     /// <summary>
     /// Applies the slider value at once and saves it, so the next Start reads it back.
     /// </summary>
-    public void SetdataSoundmfx(Slider getvavue)
+    public void SetdataSoundmfx(Slider slider)
     {
-        mfxbackgroud.volume = getvavue.value;
-        PlayerPrefs.SetFloat("mfx", getvavue.value);
+        mfxbackgroud.volume = slider.value;
+        PlayerPrefs.SetFloat("mfx", slider.value);
         PlayerPrefs.Save();
     }
 
-    public void SetdataSoundsfx(Slider getvavue)
+    public void SetdataSoundsfx(Slider slider)
     {
         for (int i = 0; i < audi.Count; i++)
         {
-            audi[i].volume = getvavue.value;
+            audi[i].volume = slider.value;
         }
-        PlayerPrefs.SetFloat("sfx", getvavue.value);
+        PlayerPrefs.SetFloat("sfx", slider.value);
         PlayerPrefs.Save();
     }
 }

@@ -1,4 +1,4 @@
-// One short test a job of shared/jobs.md, then the rules and branches the jobs rest on. Each test
+// One short test for each thing the game does, then the rules and branches those rest on. Each test
 // plays the level that example/ builds, on fresh PlayerPrefs; the engine's state is shared, so they
 // run one at a time.
 using System;
@@ -10,12 +10,12 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests : IDisposable
+public class GameTests : IDisposable
 {
     readonly string prefs = Path.GetTempFileName();
     readonly List<string> log = new List<string>();
 
-    public JobTests()
+    public GameTests()
     {
         Start();
     }
